@@ -77,9 +77,19 @@ namespace DropPermission {
                     ChangeSingle(s);
                 } else if (Directory.Exists(s)) {
                     DirectoryInfo di = new DirectoryInfo(s);
+                    DirectoryInfo[] subs;
+                    try {
+                        subs = di.GetDirectories();
+                    } catch (UnauthorizedAccessException) {
+                        // A folder that the user cannot list is taken over first, so that its
+                        // contents can be listed; it is counted once, below.
+                        ChangeSingle(di.FullName);
+                        --FolderNum;
+                        subs = di.GetDirectories();
+                    }
                     // Order is subfolders first, then files, then the folder itself, so each
                     // folder is handled after its contents.
-                    foreach (DirectoryInfo sub in di.GetDirectories()) {
+                    foreach (DirectoryInfo sub in subs) {
                         ChangeAll(new String[] { sub.FullName });
                     }
                     foreach (FileInfo fi in di.GetFiles()) {
@@ -112,6 +122,7 @@ namespace DropPermission {
             p.Start();
             // Waits so that ownership is taken before icacls changes the access list.
             p.WaitForExit();
+            p.Dispose();
 
             //权限
             p = new Process();
@@ -124,6 +135,7 @@ namespace DropPermission {
             p.StartInfo.CreateNoWindow = true;
             p.Start();
             p.WaitForExit();
+            p.Dispose();
         }
     }
 }

@@ -101,9 +101,9 @@ namespace DropPermission {
             // Only one client may connect. The server exists before the child starts, so the
             // child's Connect finds it.
             using (NamedPipeServerStream pipe = new NamedPipeServerStream(pipeName, PipeDirection.InOut, 1)) {
-                p.Start();
-                pipe.WaitForConnection();
                 try {
+                    p.Start();
+                    pipe.WaitForConnection();
                     StreamWriter writer = new StreamWriter(pipe);
                     writer.AutoFlush = true;
                     foreach (String s in files) {

@@ -24,12 +24,15 @@ namespace DropPermission.Tests {
             File.WriteAllText(Path.Combine(root, "a.txt"), "a");
             String locked = Path.Combine(root, "sub", "b.txt");
             File.WriteAllText(locked, "b");
-            Run("chmod", "000 " + locked);
+            // Neither the file nor the folder sub can be read or listed until the worker takes them over.
+            Run("chmod", "000 " + locked + " " + Path.Combine(root, "sub"));
             String pipeName = "DropPermissionTest_" + Guid.NewGuid().ToString("N");
             String last = null;
             // Connects as FormMain.StartChange does: the server exists before the worker starts.
             using (NamedPipeServerStream pipe = new NamedPipeServerStream(pipeName, PipeDirection.InOut, 1)) {
-                Process p = Process.Start(typeof(FormMain).Assembly.Location, "/background " + pipeName);
+                // Without the rights to read and list any file, as the tests run as root.
+                Process p = Process.Start(new ProcessStartInfo("setpriv", "--bounding-set -dac_override,-dac_read_search mono \"" +
+                    typeof(FormMain).Assembly.Location + "\" /background " + pipeName) { UseShellExecute = false });
                 IAsyncResult connecting = pipe.BeginWaitForConnection(null, null);
                 Assert.True(connecting.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(30)), "the worker did not connect");
                 pipe.EndWaitForConnection(connecting);
