@@ -78,24 +78,25 @@ namespace DropPermission {
                 } else if (Directory.Exists(s)) {
                     DirectoryInfo di = new DirectoryInfo(s);
                     DirectoryInfo[] subs;
+                    Boolean takenOver = false;
                     try {
                         subs = di.GetDirectories();
                     } catch (UnauthorizedAccessException) {
                         // A folder that the user cannot list is taken over first, so that its
-                        // contents can be listed; it is counted once, below.
+                        // contents can be listed.
                         ChangeSingle(di.FullName);
-                        --FolderNum;
+                        takenOver = true;
                         subs = di.GetDirectories();
                     }
                     // Order is subfolders first, then files, then the folder itself, so each
-                    // folder is handled after its contents.
+                    // folder is handled after its contents, unless it was taken over above.
                     foreach (DirectoryInfo sub in subs) {
                         ChangeAll(new String[] { sub.FullName });
                     }
                     foreach (FileInfo fi in di.GetFiles()) {
                         ChangeSingle(fi.FullName);
                     }
-                    ChangeSingle(di.FullName);
+                    if (!takenOver) ChangeSingle(di.FullName);
                 }
             }
         }
