@@ -33,7 +33,7 @@ namespace DropPermission {
                     // worker runs.
                     while (t.IsAlive) {
                         writer.WriteLine("{0}\t{1}", Permission.FileNum, Permission.FolderNum);
-                        System.Threading.Thread.Sleep(100);
+                        Thread.Sleep(100);
                     }
                     // Sends the final counts, which the loop can miss if the worker finishes
                     // between two reports.
