@@ -34,17 +34,17 @@ namespace DropPermission {
 
         private void FormMain_MouseMove(object sender, MouseEventArgs e) {
             if (windowDragLocation != null) {
-                Point pout = this.PointToScreen(e.Location);
-                this.Left = pout.X - windowDragLocation.Value.X;
-                this.Top = pout.Y - windowDragLocation.Value.Y;
+                Point screenLocation = this.PointToScreen(e.Location);
+                this.Left = screenLocation.X - windowDragLocation.Value.X;
+                this.Top = screenLocation.Y - windowDragLocation.Value.Y;
             }
         }
 
         private void FormMain_MouseUp(object sender, MouseEventArgs e) {
             if (windowDragLocation != null) {
-                Point pout = this.PointToScreen(e.Location);
-                this.Left = pout.X - windowDragLocation.Value.X;
-                this.Top = pout.Y - windowDragLocation.Value.Y;
+                Point screenLocation = this.PointToScreen(e.Location);
+                this.Left = screenLocation.X - windowDragLocation.Value.X;
+                this.Top = screenLocation.Y - windowDragLocation.Value.Y;
                 windowDragLocation = null;
             }
         }
@@ -116,10 +116,10 @@ namespace DropPermission {
                         // Null means the child closed the pipe; the last line read holds the final
                         // counts.
                         if (read == null) break;
-                        var strs = read.Split(new Char[] { '\t' });
+                        String[] counts = read.Split(new Char[] { '\t' });
                         // Written on this worker thread and read by tmr_Tick on the UI thread.
-                        this.fileNum = Int32.Parse(strs[0]);
-                        this.folderNum = Int32.Parse(strs[1]);
+                        this.fileNum = Int32.Parse(counts[0]);
+                        this.folderNum = Int32.Parse(counts[1]);
                     }
                     p.WaitForExit();
                 } catch {
